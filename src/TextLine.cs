@@ -1,0 +1,33 @@
+using System;
+
+namespace Welberix.Search.Core {
+  public partial class TextLine: IDisposable {
+    /// <summary>
+    /// Native text line. Released through ReleaseNative on both dispose paths.
+    /// </summary>
+    private unsafe std.rt* m_pptrLine;
+    private void Dispose_Delayed() {
+      ReleaseNative();
+    }
+    /// <summary>
+    ///  Releases the internal unmanaged memory.
+    /// </summary>
+    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected unsafe virtual void Dispose(bool fDispose) { 
+      // Both branches release only native memory, because this type holds no managed resources.
+      if( fDispose ) {
+        Dispose_Delayed();
+      } else {
+        ReleaseNative();
+      }
+    }
+    /// <summary>
+    ///  Releases the internal unmanaged memory or other native resources.
+    /// </summary>
+    public void Dispose() {
+      Dispose(true);
+      System.GC.SuppressFinalize(this);  
+      System.GC.KeepAlive(this);
+    }
+  }
+}
