@@ -9,6 +9,15 @@ namespace Welberix.Search.Core {
     private void Dispose_Delayed() {
       ReleaseNative();
     }
+    ~OCRConfiguration() {
+      Dispose(false);
+    }
+    /// <summary>
+    /// Frees the native configuration block, once.
+    /// </summary>
+    private unsafe void ReleaseNative() {
+      std.NativeModule.Release(ref m_pptrConfigData);
+    }
     /// <summary>
     ///  Releases the internal unmanaged memory.
     /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Welberix.Search.Core {
   public partial class SearchEngine : IDisposable {
@@ -20,6 +21,24 @@ namespace Welberix.Search.Core {
     #endregion
 
     /// <summary>
+    /// Creates the native engine and hands it the callback that raises this engine's events.
+    /// </summary>
+    public unsafe SearchEngine() {
+      m_pptrEngine = std.NativeModule.Create<std.ny>( new SearchEngineCallback( FireEvent ) );
+    }
+
+    ~SearchEngine() {
+      Dispose( false );
+    }
+
+    /// <summary>
+    /// Frees the native engine block, once.
+    /// </summary>
+    private unsafe void ReleaseNative() {
+      std.NativeModule.Release( ref m_pptrEngine );
+    }
+
+    /// <summary>
     /// Runs only when Dispose is called explicitly. It releases native memory first, then drops the
     /// result list so the next SearchResultItems read returns a new, empty collection.
     /// </summary>
@@ -36,6 +55,34 @@ namespace Welberix.Search.Core {
         if( m_listResult == null ) m_listResult = new SearchResultItemCollection();
         return m_listResult;
       }
+    }
+    #endregion
+
+    #region Methods
+    /// <summary>
+    /// Returns new file-search criteria attached to a new configuration. Both hold blocks of one
+    /// native configuration and one native set of search parameters.
+    /// </summary>
+    public unsafe SearchCriteria CreateSearchCriteria() {
+      INTERNAL_FIND_CONFIG.FindSettings data = new INTERNAL_FIND_CONFIG.FindSettings();
+      INTERNAL_FIND_CONFIG.FindSettings parms = new INTERNAL_FIND_CONFIG.FindSettings();
+      SearchCriteria criteria = new SearchCriteria( SearchType.Enum.FileSearch );
+      criteria.m_configSearch = new SearchConfiguration();
+      criteria.m_configSearch.m_pptrConfigData = std.NativeModule.Create<INTERNAL_FIND_CONFIG.SearchConfigData>( data );
+      criteria.m_configSearch.m_pptrParms = std.NativeModule.Create<INTERNAL_RESULT_LIST.ParmsFind>( parms );
+      criteria.m_pptrConfig = std.NativeModule.Create<INTERNAL_FIND_CONFIG.SearchConfigData>( data );
+      criteria.m_pptrParms = std.NativeModule.Create<INTERNAL_RESULT_LIST.ParmsFind>( parms );
+      return criteria;
+    }
+
+    /// <summary>
+    /// Searches with the applied criteria before it returns. The last results are cleared first.
+    /// </summary>
+    public unsafe void Start( SearchCriteria criteria ) {
+      SearchResultItems.Clear();
+      m_nLastFoundCount = 0;
+      std.ny.Search( m_pptrEngine, criteria.m_pptrParms, SearchResultItems._getInternalResultList() );
+      GC.KeepAlive( criteria );
     }
     #endregion
     
@@ -159,6 +206,21 @@ namespace Welberix.Search.Core {
       }
     }
     
+    internal unsafe void Fire_OnFileFound() {
+      // Local copy, as in Fire_OnSearchFinish. FoundItems holds the items found since the last
+      // call.
+      FileFoundEventHandler fEvt = OnFileFoundEvent;
+      List<string> listAll = std.NativeModule.GetState<List<string>>( SearchResultItems._getInternalResultList() );
+      int nFirst = m_nLastFoundCount;
+      m_nLastFoundCount = listAll.Count;
+      if( fEvt != null )
+      {
+        SearchResultItemCollection listFound = new SearchResultItemCollection();
+        std.NativeModule.GetState<List<string>>( listFound._getInternalResultList() ).AddRange( listAll.GetRange( nFirst, listAll.Count - nFirst ) );
+        fEvt( this, new FileFoundArgs( listFound ) );
+      }
+    }
+
     internal void Fire_OnSearchFinish() {
       // Local copy, for the same reason as the progress handler in FireEvent. The sender is always
       // this engine.

@@ -6,8 +6,23 @@ namespace Welberix.Search.Core {
     /// Native text line. Released through ReleaseNative on both dispose paths.
     /// </summary>
     private unsafe std.rt* m_pptrLine;
+    /// <summary>
+    /// Wraps its own block of a native text line.
+    /// </summary>
+    internal unsafe TextLine(std.rt* pLine) {
+      m_pptrLine = pLine;
+    }
     private void Dispose_Delayed() {
       ReleaseNative();
+    }
+    ~TextLine() {
+      Dispose(false);
+    }
+    /// <summary>
+    /// Frees the native line block, once.
+    /// </summary>
+    private unsafe void ReleaseNative() {
+      std.NativeModule.Release(ref m_pptrLine);
     }
     /// <summary>
     ///  Releases the internal unmanaged memory.

@@ -6,8 +6,23 @@ namespace Welberix.Search.Core {
     /// Native hit pointer. Released through ReleaseNative on both dispose paths.
     /// </summary>
     private unsafe CTextLineHitPtr* m_phit;
+    /// <summary>
+    /// Wraps its own block of a native hit.
+    /// </summary>
+    internal unsafe TextMatch(CTextLineHitPtr* phit) {
+      m_phit = phit;
+    }
     private void Dispose_Delayed() {
       ReleaseNative();
+    }
+    ~TextMatch() {
+      Dispose(false);
+    }
+    /// <summary>
+    /// Frees the native hit block, once.
+    /// </summary>
+    private unsafe void ReleaseNative() {
+      std.NativeModule.Release(ref m_phit);
     }
     /// <summary>
     ///  Releases the internal unmanaged memory.

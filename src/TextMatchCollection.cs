@@ -8,6 +8,27 @@ namespace Welberix.Search.Core {
     private void Dispose_Delayed() {
       ReleaseNative();
     }
+    ~TextMatchCollection() {
+      Dispose(false);
+    }
+    /// <summary>
+    /// Frees the native hit list block, once.
+    /// </summary>
+    private unsafe void ReleaseNative() {
+      std.NativeModule.Release(ref m_plstHits);
+    }
+    /// <summary>
+    /// Number of hits in the native list; 0 when there is none.
+    /// </summary>
+    public unsafe int Count {
+      get { return std.NativeModule.ListCount(m_plstHits); }
+    }
+    /// <summary>
+    /// The hit at nIndex; outside 0..Count-1 throws ArgumentOutOfRangeException.
+    /// </summary>
+    public unsafe TextMatch this[int nIndex] {
+      get { return new TextMatch(std.NativeModule.ListItem<CTextLineHitPtr>(m_plstHits, nIndex)); }
+    }
     /// <summary>
     /// Each call returns a new enumerator over this collection.
     /// </summary>

@@ -72,9 +72,35 @@ namespace Welberix.Search.Core
     {
         unsafe INTERNAL_CRAWL_INDEX.IndexEngine* m_pptrImpl;
 
+        /// <summary>
+        /// Creates the native engine and hands it the callback, the only road from the engine to
+        /// OnProgress and OnFinished.
+        /// </summary>
+        public unsafe IndexEngine()
+        {
+            m_pptrImpl = std.NativeModule.Create<INTERNAL_CRAWL_INDEX.IndexEngine>( new IndexEngineCallback( FireEvent ) );
+        }
+
         public void Update( Index idx, bool bRecreate, bool bRunOnNewThread )
         {
             updateIndex( idx, bRecreate, bRunOnNewThread );
+        }
+
+        /// <summary>
+        /// Has the native engine update the index: on a new thread when bRunOnNewThread, else
+        /// before this returns.
+        /// </summary>
+        unsafe void updateIndex( Index idx, bool bRecreate, bool bRunOnNewThread )
+        {
+            System.Threading.ThreadStart work = () =>
+            {
+                INTERNAL_CRAWL_INDEX.IndexEngine.Update( m_pptrImpl, idx.m_pptrIndex, bRecreate );
+                GC.KeepAlive( idx );
+            };
+            if ( bRunOnNewThread )
+                new System.Threading.Thread( work ).Start();
+            else
+                work();
         }
 
         internal void FireEvent( CallbackEvent.Enum nEventType, IndexProgressArgs strProgress )
@@ -107,6 +133,14 @@ namespace Welberix.Search.Core
             // This runs only when Dispose was never called, because Dispose suppresses the
             // finalizer.
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees the native engine block, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrImpl );
         }
 
         /// <summary>
@@ -162,6 +196,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrOffset );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -188,6 +230,14 @@ namespace Welberix.Search.Core
         ~DateRange()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrRange );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -218,6 +268,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrDateTime );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -246,6 +304,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrAttr );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -272,6 +338,14 @@ namespace Welberix.Search.Core
         ~SizeRange()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrSize );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -305,6 +379,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrOffset );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -331,6 +413,14 @@ namespace Welberix.Search.Core
         ~TimeValue()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrTime );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -361,6 +451,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrDate );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -387,6 +485,14 @@ namespace Welberix.Search.Core
         ~SizeValue()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrValue );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -417,6 +523,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrParms );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -445,6 +559,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrScript );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -465,14 +587,34 @@ namespace Welberix.Search.Core
 
     public partial class SearchConfiguration: IDisposable
     {
-        unsafe INTERNAL_FIND_CONFIG.SearchConfigData* m_pptrConfigData;
-        unsafe INTERNAL_RESULT_LIST.ParmsFind* m_pptrParms;
+        internal unsafe INTERNAL_FIND_CONFIG.SearchConfigData* m_pptrConfigData;
+        internal unsafe INTERNAL_RESULT_LIST.ParmsFind* m_pptrParms;
         unsafe INTERNAL_FIND_SERVICE.ExtensionPlugInList* m_pptrInterpreterConfigList;
+
+        /// <summary>
+        /// Copies the configuration into the search parameters, which are all that a search reads.
+        /// With nothing attached there is nothing to do.
+        /// </summary>
+        public unsafe void ApplyChanges()
+        {
+            if ( m_pptrConfigData != null && m_pptrParms != null )
+                INTERNAL_RESULT_LIST.ParmsFind.Assign( m_pptrParms, m_pptrConfigData );
+        }
 
         #region IDisposable Members
         ~SearchConfiguration()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrConfigData );
+            std.NativeModule.Release( ref m_pptrParms );
+            std.NativeModule.Release( ref m_pptrInterpreterConfigList );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -496,8 +638,8 @@ namespace Welberix.Search.Core
     public partial class SearchCriteria: IDisposable
     {
         internal SearchConfiguration m_configSearch;
-        unsafe INTERNAL_FIND_CONFIG.SearchConfigData* m_pptrConfig;
-        unsafe INTERNAL_RESULT_LIST.ParmsFind* m_pptrParms;
+        internal unsafe INTERNAL_FIND_CONFIG.SearchConfigData* m_pptrConfig;
+        internal unsafe INTERNAL_RESULT_LIST.ParmsFind* m_pptrParms;
         SearchType.Enum m_typeSearch;
 
         /// <summary>
@@ -509,6 +651,33 @@ namespace Welberix.Search.Core
             m_typeSearch = typeSearch;
             m_pptrParms = null;
             m_pptrConfig = null;
+        }
+
+        /// <summary>
+        /// The folder searched, with its sub-folders.
+        /// </summary>
+        public unsafe string LookIn
+        {
+            get { return std.NativeModule.GetState<INTERNAL_FIND_CONFIG.FindSettings>( m_pptrConfig ).LookIn; }
+            set { std.NativeModule.GetState<INTERNAL_FIND_CONFIG.FindSettings>( m_pptrConfig ).LookIn = value; }
+        }
+
+        /// <summary>
+        /// Wildcard of the file name (* and ?, case ignored); empty matches every name.
+        /// </summary>
+        public unsafe string FileName
+        {
+            get { return std.NativeModule.GetState<INTERNAL_FIND_CONFIG.FindSettings>( m_pptrConfig ).FileName; }
+            set { std.NativeModule.GetState<INTERNAL_FIND_CONFIG.FindSettings>( m_pptrConfig ).FileName = value; }
+        }
+
+        /// <summary>
+        /// Text that a file must contain, case ignored; empty matches any file.
+        /// </summary>
+        public unsafe string ContainingText
+        {
+            get { return std.NativeModule.GetState<INTERNAL_FIND_CONFIG.FindSettings>( m_pptrConfig ).ContainingText; }
+            set { std.NativeModule.GetState<INTERNAL_FIND_CONFIG.FindSettings>( m_pptrConfig ).ContainingText = value; }
         }
 
         #region IDisposable Members
@@ -531,6 +700,15 @@ namespace Welberix.Search.Core
         void removeWrapper()
         {
             releaseInternals();
+        }
+
+        /// <summary>
+        /// Frees this criteria's own native blocks, once. The configuration frees its own.
+        /// </summary>
+        unsafe void releaseInternals()
+        {
+            std.NativeModule.Release( ref m_pptrConfig );
+            std.NativeModule.Release( ref m_pptrParms );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -575,6 +753,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrExport );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -605,11 +791,42 @@ namespace Welberix.Search.Core
             m_pptrFileListDoc = null;
         }
 
+        /// <summary>
+        /// Wraps its own block of a native result item.
+        /// </summary>
+        internal unsafe SearchResultItem( INTERNAL_RESULT_LIST.ResultItem* pItem )
+        {
+            m_pptrItem = pItem;
+        }
+
+        /// <summary>
+        /// Reads the found file once: its text and its number of lines as File.ReadAllLines counts
+        /// them. An item without a native item has "" and 0.
+        /// </summary>
+        unsafe void loadText()
+        {
+            if ( m_strText != null )
+                return;
+            m_strText = m_pptrItem == null ? "" : System.IO.File.ReadAllText( std.NativeModule.GetState<string>( m_pptrItem ) );
+            System.IO.StringReader reader = new System.IO.StringReader( m_strText );
+            while ( reader.ReadLine() != null )
+                m_nLineCount++;
+        }
+
         #region IDisposable Members
 
         ~SearchResultItem()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrItem );
+            std.NativeModule.Release( ref m_pptrFileListDoc );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -739,7 +956,55 @@ namespace Welberix.Search.Core
         unsafe INTERNAL_RESULT_LIST.ResultDoc* m_pptrFileListDoc;
         unsafe INTERNAL_FIND_CONFIG.SearchConfigData* m_pptrConfigData;
 
-        Dictionary<int, SearchResultItem> m_listCLRResult;
+        Dictionary<int, SearchResultItem> m_listCLRResult = new Dictionary<int, SearchResultItem>();
+
+        /// <summary>
+        /// Number of found items; 0 when there is no native list yet.
+        /// </summary>
+        public unsafe int Count
+        {
+            get { return std.NativeModule.ListCount( m_pptrFileListDoc ); }
+        }
+
+        /// <summary>
+        /// The item at nIndex, made once and kept; outside 0..Count-1 throws
+        /// ArgumentOutOfRangeException.
+        /// </summary>
+        public unsafe SearchResultItem this[ int nIndex ]
+        {
+            get
+            {
+                SearchResultItem item;
+                if ( !m_listCLRResult.TryGetValue( nIndex, out item ) )
+                {
+                    item = new SearchResultItem( std.NativeModule.ListItem<INTERNAL_RESULT_LIST.ResultItem>( m_pptrFileListDoc, nIndex ) );
+                    m_listCLRResult[ nIndex ] = item;
+                }
+                return item;
+            }
+        }
+
+        /// <summary>
+        /// Creates the native result document on first call and returns it as its IResultList.
+        /// </summary>
+        unsafe INTERNAL_RESULT_LIST.IResultList* getList()
+        {
+            if ( m_pptrFileListDoc == null )
+                m_pptrFileListDoc = std.NativeModule.Create<INTERNAL_RESULT_LIST.ResultDoc>( new List<string>() );
+            return (INTERNAL_RESULT_LIST.IResultList*)m_pptrFileListDoc;
+        }
+
+        /// <summary>
+        /// Disposes the kept item wrappers and empties them and the native list.
+        /// </summary>
+        unsafe void clearList()
+        {
+            foreach ( SearchResultItem item in m_listCLRResult.Values )
+                item.Dispose();
+            m_listCLRResult.Clear();
+            if ( m_pptrFileListDoc != null )
+                std.NativeModule.GetState<List<string>>( m_pptrFileListDoc ).Clear();
+        }
 
         public virtual System.Collections.IEnumerator GetEnumerator()
         {
@@ -774,6 +1039,15 @@ namespace Welberix.Search.Core
         ~SearchResultItemCollection()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrFileListDoc );
+            std.NativeModule.Release( ref m_pptrConfigData );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -814,6 +1088,22 @@ namespace Welberix.Search.Core
             m_pptrList = null;
         }
 
+        /// <summary>
+        /// Number of lines in the native list; 0 when there is none.
+        /// </summary>
+        public unsafe int Count
+        {
+            get { return std.NativeModule.ListCount( m_pptrList ); }
+        }
+
+        /// <summary>
+        /// The line at nIndex; outside 0..Count-1 throws ArgumentOutOfRangeException.
+        /// </summary>
+        public unsafe TextLine this[ int nIndex ]
+        {
+            get { return new TextLine( std.NativeModule.ListItem<std.rt>( m_pptrList, nIndex ) ); }
+        }
+
         public virtual System.Collections.IEnumerator GetEnumerator()
         {
             return new CollectionEnum<TextLineCollection>( this );
@@ -829,6 +1119,14 @@ namespace Welberix.Search.Core
         ~TextLineCollection()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrList );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -859,6 +1157,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrConfigData );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -887,6 +1193,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrConfigData );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -909,10 +1223,26 @@ namespace Welberix.Search.Core
     {
         unsafe INTERNAL_FIND_SERVICE.IInterpreter2* m_pptrInterpreter;
 
+        /// <summary>
+        /// Wraps its own block of a native interpreter.
+        /// </summary>
+        internal unsafe ExtensionPlugIn( INTERNAL_FIND_SERVICE.IInterpreter2* pInterpreter )
+        {
+            m_pptrInterpreter = pInterpreter;
+        }
+
         #region IDisposable Members
         ~ExtensionPlugIn()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrInterpreter );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -938,6 +1268,22 @@ namespace Welberix.Search.Core
         int m_nCurrentPos;
         unsafe INTERNAL_FIND_SERVICE.ExtensionPlugInList* m_pptrList;
 
+        /// <summary>
+        /// Number of plug-ins in the native list; 0 when there is none.
+        /// </summary>
+        public unsafe int Count
+        {
+            get { return std.NativeModule.ListCount( m_pptrList ); }
+        }
+
+        /// <summary>
+        /// The plug-in at nIndex; outside 0..Count-1 throws ArgumentOutOfRangeException.
+        /// </summary>
+        public unsafe ExtensionPlugIn this[ int nIndex ]
+        {
+            get { return new ExtensionPlugIn( std.NativeModule.ListItem<INTERNAL_FIND_SERVICE.IInterpreter2>( m_pptrList, nIndex ) ); }
+        }
+
         public virtual System.Collections.IEnumerator GetEnumerator()
         {
             return new CollectionEnum<ExtensionPlugInCollection>( this );
@@ -954,6 +1300,14 @@ namespace Welberix.Search.Core
         ~ExtensionPlugInCollection()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrList );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -989,6 +1343,14 @@ namespace Welberix.Search.Core
             removeWrapper();
         }
 
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrMgr );
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose( bool disposing )
         {
@@ -1007,6 +1369,15 @@ namespace Welberix.Search.Core
         {
             return CreateNewIndex( strName, "" );
         }
+
+        /// <summary>
+        /// A new index over a new native index that records the name and the folder, searched with
+        /// its sub-folders. Nothing is indexed yet.
+        /// </summary>
+        public unsafe Index CreateNewIndex( string strName, string strFolder )
+        {
+            return new Index( std.NativeModule.Create<INTERNAL_CRAWL_INDEX.Index>( new INTERNAL_CRAWL_INDEX.IndexData( strName, strFolder ) ) );
+        }
     }
     #endregion
 
@@ -1014,13 +1385,29 @@ namespace Welberix.Search.Core
 
     public partial class Index : IDisposable
     {
-        unsafe INTERNAL_CRAWL_INDEX.Index* m_pptrIndex;
+        internal unsafe INTERNAL_CRAWL_INDEX.Index* m_pptrIndex;
+
+        /// <summary>
+        /// Wraps its own block of a native index.
+        /// </summary>
+        internal unsafe Index( INTERNAL_CRAWL_INDEX.Index* pIndex )
+        {
+            m_pptrIndex = pIndex;
+        }
 
         #region IDisposable Members
 
         ~Index()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrIndex );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -1045,6 +1432,22 @@ namespace Welberix.Search.Core
     {
         unsafe INTERNAL_CRAWL_INDEX.IndexList* m_pptrList;
 
+        /// <summary>
+        /// Number of indexes in the native list; 0 when there is none.
+        /// </summary>
+        public unsafe int Count
+        {
+            get { return std.NativeModule.ListCount( m_pptrList ); }
+        }
+
+        /// <summary>
+        /// The index at nIndex; outside 0..Count-1 throws ArgumentOutOfRangeException.
+        /// </summary>
+        public unsafe Index this[ int nIndex ]
+        {
+            get { return new Index( std.NativeModule.ListItem<INTERNAL_CRAWL_INDEX.Index>( m_pptrList, nIndex ) ); }
+        }
+
         public virtual System.Collections.IEnumerator GetEnumerator()
         {
             return new CollectionEnum<IndexCollection>( this );
@@ -1061,6 +1464,14 @@ namespace Welberix.Search.Core
         ~IndexCollection()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrList );
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -1090,6 +1501,14 @@ namespace Welberix.Search.Core
         ~MachineEnvironment()
         {
             removeWrapper();
+        }
+
+        /// <summary>
+        /// Frees each native block this wrapper holds, once.
+        /// </summary>
+        unsafe void removeWrapper()
+        {
+            std.NativeModule.Release( ref m_pptrFolder );
         }
 
         [HandleProcessCorruptedStateExceptions]
