@@ -20,7 +20,8 @@ namespace INTERNAL_CRAWL_INDEX {
 
             fnCallback(CallbackEvent.Enum.ETypeProgress,
                 new IndexProgressArgs(IndexProgressState.Starting, 0, 0, 0, 0, data.Folder));
-            FileInfo[] files = std.ny.ListFiles(data.Folder);
+            long nTotalSize;
+            FileInfo[] files = std.ny.ListFiles(data.Folder, out nTotalSize);
             if (files.Length == 0)
             {
                 fnCallback(CallbackEvent.Enum.ETypeProgress, new IndexProgressArgs(IndexProgressState.Error,
@@ -28,9 +29,6 @@ namespace INTERNAL_CRAWL_INDEX {
             }
             else
             {
-                long nTotalSize = 0;
-                foreach (FileInfo file in files)
-                    nTotalSize += file.Length;
                 fnCallback(CallbackEvent.Enum.ETypeProgress, new IndexProgressArgs(
                     IndexProgressState.DiscoveryFinished, 0, 0, files.Length, nTotalSize, data.Folder));
 

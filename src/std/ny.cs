@@ -13,15 +13,18 @@ namespace std {
     internal unsafe struct ny
     {
         /// <summary>
-        /// The files under strFolder and its sub-folders in ordinal path order; none when it is not
-        /// a folder.
+        /// The files under strFolder and its sub-folders in ordinal path order, and their total size;
+        /// none when it is not a folder.
         /// </summary>
-        internal static FileInfo[] ListFiles(string strFolder)
+        internal static FileInfo[] ListFiles(string strFolder, out long nTotalSize)
         {
+            nTotalSize = 0;
             if (!Directory.Exists(strFolder))
                 return new FileInfo[0];
             FileInfo[] files = new DirectoryInfo(strFolder).GetFiles("*", SearchOption.AllDirectories);
             Array.Sort(files, (a, b) => string.CompareOrdinal(a.FullName, b.FullName));
+            foreach (FileInfo file in files)
+                nTotalSize += file.Length;
             return files;
         }
 
@@ -36,10 +39,8 @@ namespace std {
             List<string> listFound = NativeModule.GetState<List<string>>(pResults);
 
             fnCallback(CallbackEvent.Enum.ID_SEARCH_START, null);
-            FileInfo[] files = ListFiles(parms.LookIn);
-            long nTotalSize = 0;
-            foreach (FileInfo file in files)
-                nTotalSize += file.Length;
+            long nTotalSize;
+            FileInfo[] files = ListFiles(parms.LookIn, out nTotalSize);
             long nCount = 0, nSize = 0;
             foreach (FileInfo file in files)
             {
