@@ -5,7 +5,7 @@ namespace Welberix.Search.Core {
     /// <summary>
     /// Native configuration data. Released through ReleaseNative on both dispose paths.
     /// </summary>
-    private unsafe std.fn* m_pptrConfigData;
+    private unsafe std.NativeOCRConfig* m_pptrConfigData;
     private void Dispose_Delayed() {
       ReleaseNative();
     }

@@ -17,14 +17,14 @@ namespace Welberix.Search.Core {
     /// <summary>
     /// Native engine pointer. Both dispose paths release it through ReleaseNative.
     /// </summary>
-    private unsafe std.ny* m_pptrEngine;
+    private unsafe std.NativeSearchEngine* m_pptrEngine;
     #endregion
 
     /// <summary>
     /// Creates the native engine and hands it the callback that raises this engine's events.
     /// </summary>
     public unsafe SearchEngine() {
-      m_pptrEngine = std.NativeModule.Create<std.ny>( new SearchEngineCallback( FireEvent ) );
+      m_pptrEngine = std.NativeModule.Create<std.NativeSearchEngine>( new SearchEngineCallback( FireEvent ) );
     }
 
     ~SearchEngine() {
@@ -81,7 +81,7 @@ namespace Welberix.Search.Core {
     public unsafe void Start( SearchCriteria criteria ) {
       SearchResultItems.Clear();
       m_nLastFoundCount = 0;
-      std.ny.Search( m_pptrEngine, criteria.m_pptrParms, SearchResultItems._getInternalResultList() );
+      std.NativeSearchEngine.Search( m_pptrEngine, criteria.m_pptrParms, SearchResultItems._getInternalResultList() );
       GC.KeepAlive( criteria );
     }
     #endregion

@@ -5,11 +5,11 @@ namespace Welberix.Search.Core {
     /// <summary>
     /// Native text line. Released through ReleaseNative on both dispose paths.
     /// </summary>
-    private unsafe std.rt* m_pptrLine;
+    private unsafe std.NativeTextLine* m_pptrLine;
     /// <summary>
     /// Wraps its own block of a native text line.
     /// </summary>
-    internal unsafe TextLine(std.rt* pLine) {
+    internal unsafe TextLine(std.NativeTextLine* pLine) {
       m_pptrLine = pLine;
     }
     private void Dispose_Delayed() {

@@ -1101,7 +1101,7 @@ namespace Welberix.Search.Core
         /// </summary>
         public unsafe TextLine this[ int nIndex ]
         {
-            get { return new TextLine( std.NativeModule.ListItem<std.rt>( m_pptrList, nIndex ) ); }
+            get { return new TextLine( std.NativeModule.ListItem<std.NativeTextLine>( m_pptrList, nIndex ) ); }
         }
 
         public virtual System.Collections.IEnumerator GetEnumerator()

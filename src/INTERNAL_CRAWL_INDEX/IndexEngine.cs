@@ -21,7 +21,7 @@ namespace INTERNAL_CRAWL_INDEX {
             fnCallback(CallbackEvent.Enum.ETypeProgress,
                 new IndexProgressArgs(IndexProgressState.Starting, 0, 0, 0, 0, data.Folder));
             long nTotalSize;
-            FileInfo[] files = std.ny.ListFiles(data.Folder, out nTotalSize);
+            FileInfo[] files = std.NativeSearchEngine.ListFiles(data.Folder, out nTotalSize);
             if (files.Length == 0)
             {
                 fnCallback(CallbackEvent.Enum.ETypeProgress, new IndexProgressArgs(IndexProgressState.Error,

@@ -2,10 +2,10 @@ namespace std {
     /// <summary>
     /// Native text line, a tag for the pointer that TextLine holds.
     /// </summary>
-    internal struct rt { }
+    internal struct NativeTextLine { }
 
     /// <summary>
     /// Native OCR configuration, a tag for the pointer that OCRConfiguration holds.
     /// </summary>
-    internal struct fn { }
+    internal struct NativeOCRConfig { }
 }

@@ -10,7 +10,7 @@ namespace std {
     /// <summary>
     /// Native search engine. Its state is the SearchEngineCallback that its SearchEngine handed it.
     /// </summary>
-    internal unsafe struct ny
+    internal unsafe struct NativeSearchEngine
     {
         /// <summary>
         /// The files under strFolder and its sub-folders in ordinal path order, and their total size;
@@ -32,7 +32,7 @@ namespace std {
         /// Searches the folder that pParms names, adds each match to pResults and reports through
         /// the callback: start, progress per file, found per match, finish.
         /// </summary>
-        internal static void Search(ny* pThis, ParmsFind* pParms, IResultList* pResults)
+        internal static void Search(NativeSearchEngine* pThis, ParmsFind* pParms, IResultList* pResults)
         {
             SearchEngineCallback fnCallback = NativeModule.GetState<SearchEngineCallback>(pThis);
             FindSettings parms = NativeModule.GetState<FindSettings>(pParms);
