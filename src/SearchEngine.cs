@@ -225,19 +225,17 @@ namespace Welberix.Search.Core {
       // Local copy, for the same reason as the progress handler in FireEvent. The sender is always
       // this engine.
       EventHandler fEvt = OnSearchFinishedEvent;
-      EventArgs args = EventArgs.Empty;
       if( fEvt != null )
       {
-        fEvt( this, args );
+        fEvt( this, EventArgs.Empty );
       }
     }
     
     internal void Fire_OnSearchStart() {
       EventHandler fEvt = OnSearchStartedEvent;
-      EventArgs args = EventArgs.Empty;
       if( fEvt != null )
       {
-        fEvt( this, args );
+        fEvt( this, EventArgs.Empty );
       }
     }
     

@@ -109,9 +109,8 @@ namespace Welberix.Search.Core
             // passes the arguments on. Any other event type raises nothing.
             if ( nEventType == CallbackEvent.Enum.ETypeFinish )
             {
-                EventArgs args = EventArgs.Empty;
                 if ( OnFinished != null )
-                    OnFinished( this, args );
+                    OnFinished( this, EventArgs.Empty );
             }
             else if ( nEventType == CallbackEvent.Enum.ETypeProgress )
             {
@@ -902,8 +901,7 @@ namespace Welberix.Search.Core
         public virtual bool MoveNext()
         {
             m_nCurrentPos++;
-            int nSize = m_list.Count;
-            return ( m_nCurrentPos < nSize );
+            return ( m_nCurrentPos < m_list.Count );
         }
 
         public virtual object Current
@@ -917,13 +915,11 @@ namespace Welberix.Search.Core
                 }
                 // Count is checked again because the list may have shrunk since the last MoveNext.
                 // For example, position 3 on a list that now holds 3 items throws.
-                int nSize = m_list.Count;
-                int nIndex = m_nCurrentPos;
-                if ( nIndex >= nSize )
+                if ( m_nCurrentPos >= m_list.Count )
                 {
                     throw new InvalidOperationException();
                 }
-                object retObject = m_list.getObject( nIndex );
+                object retObject = m_list.getObject( m_nCurrentPos );
                 // Keeps the enumerator, and through it the list, reachable until getObject has
                 // returned.
                 GC.KeepAlive( this );
@@ -1291,8 +1287,7 @@ namespace Welberix.Search.Core
 
         public virtual object getObject( int nIndex )
         {
-            object result = this[ nIndex ];
-            return result;
+            return this[ nIndex ];
         }
 
         #region IDisposable Members
@@ -1455,8 +1450,7 @@ namespace Welberix.Search.Core
 
         public virtual object getObject( int nPosition )
         {
-            object result = this[ nPosition ];
-            return result;
+            return this[ nPosition ];
         }
 
         #region IDisposable Members

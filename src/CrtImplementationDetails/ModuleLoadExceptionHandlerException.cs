@@ -24,12 +24,9 @@ namespace CrtImplementationDetails {
         #region Constructors and Destructors
         protected ModuleLoadExceptionHandlerException(SerializationInfo info, StreamingContext context) : base (info, context) 
         {
-            string num = "NestedException";
-            Type type = typeof(Exception);
-
             // The key must match the one written in GetObjectData, or the nested exception is not
             // restored.
-            this.NestedException = (Exception)info.GetValue(num, type);
+            this.NestedException = (Exception)info.GetValue("NestedException", typeof(Exception));
             System.GC.KeepAlive(this);
         }
         
@@ -60,13 +57,9 @@ namespace CrtImplementationDetails {
             // A missing inner or nested exception prints as an empty section rather than failing.
             string innerText = (base.InnerException == null ? string.Empty : base.InnerException.ToString());
             string nestedText = (this.NestedException == null ? string.Empty : this.NestedException.ToString());
-            object[] objArray = new object[4];
             // Runtime type, so derived types show their own name.
-            objArray[0] = base.GetType();
-            objArray[1] = base.Message ?? string.Empty;
-            objArray[2] = innerText ?? string.Empty;
-            objArray[3] = nestedText ?? string.Empty;
-            string result = string.Format(formatString, objArray);
+            string result = string.Format(formatString, base.GetType(), base.Message ?? string.Empty,
+                innerText ?? string.Empty, nestedText ?? string.Empty);
             System.GC.KeepAlive(this);
             return result;
         }
@@ -77,9 +70,7 @@ namespace CrtImplementationDetails {
             // The base data is written first so that message and inner exception survive. The
             // nested exception is then added under its own key.
             base.GetObjectData(info, context);
-            Type type = typeof(Exception);
-
-            info.AddValue("NestedException", this.NestedException, type);
+            info.AddValue("NestedException", this.NestedException, typeof(Exception));
             System.GC.KeepAlive(this);
         }
         #endregion
