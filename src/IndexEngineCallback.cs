@@ -5,5 +5,5 @@ namespace Welberix.Search.Core
 	/// <summary>
 	/// Internal counterpart of IndexProgressEventHandler. The first argument gives the event kind.
 	/// </summary>
-	internal delegate void IndexEngineCallback( CallbackEvent.Enum nEventType, IndexProgressArgs strProgress );
+	internal delegate void IndexEngineCallback( CallbackEvent.Enum nEventType, IndexProgressArgs args );
 }

@@ -107,10 +107,10 @@ namespace Welberix.Search.Core {
     /// <summary>
     /// Reads the field twice. The Fire_ methods below copy it to a local instead.
     /// </summary>
-    protected void raise_OnSearchStarted( object value0, System.EventArgs value1 ) {
+    protected void raise_OnSearchStarted( object source, System.EventArgs e ) {
       if( OnSearchStartedEvent != null )
       { 
-        OnSearchStartedEvent( value0, value1 );
+        OnSearchStartedEvent( source, e );
       }
     }
 
@@ -129,10 +129,10 @@ namespace Welberix.Search.Core {
         System.GC.KeepAlive( this );
       }
     }
-    protected void raise_OnSearchFinished( object value0, System.EventArgs value1 ) {
+    protected void raise_OnSearchFinished( object source, System.EventArgs e ) {
       if( OnSearchFinishedEvent != null )
       {
-        OnSearchFinishedEvent( value0, value1 );
+        OnSearchFinishedEvent( source, e );
       }
     }
 
@@ -151,10 +151,10 @@ namespace Welberix.Search.Core {
         System.GC.KeepAlive( this );
       }
     }
-    protected void raise_OnFileFound( object value0, FileFoundArgs value1 ) {
+    protected void raise_OnFileFound( object source, FileFoundArgs e ) {
       if( OnFileFoundEvent != null )
       {
-        OnFileFoundEvent( value0, value1 );
+        OnFileFoundEvent( source, e );
       }
     }
     
@@ -173,10 +173,10 @@ namespace Welberix.Search.Core {
         System.GC.KeepAlive( this );
       }
     }
-     protected void raise_OnProgress( object value0, ProgressArgs value1 ) {
+     protected void raise_OnProgress( object source, ProgressArgs e ) {
       if( OnProgressEvent != null )
       {
-        OnProgressEvent( value0, value1 );
+        OnProgressEvent( source, e );
       } 
     }
     

@@ -103,9 +103,9 @@ namespace Welberix.Search.Core
                 work();
         }
 
-        internal void FireEvent( CallbackEvent.Enum nEventType, IndexProgressArgs strProgress )
+        internal void FireEvent( CallbackEvent.Enum nEventType, IndexProgressArgs args )
         {
-            // Finish raises OnFinished with EventArgs.Empty and ignores strProgress. Only Progress
+            // Finish raises OnFinished with EventArgs.Empty and ignores args. Only Progress
             // passes the arguments on. Any other event type raises nothing.
             if ( nEventType == CallbackEvent.Enum.ETypeFinish )
             {
@@ -115,7 +115,7 @@ namespace Welberix.Search.Core
             else if ( nEventType == CallbackEvent.Enum.ETypeProgress )
             {
                 if ( OnProgress != null )
-                    OnProgress( this, strProgress );
+                    OnProgress( this, args );
             }
         }
 
